@@ -1,0 +1,20 @@
+using System;
+using FreeTextBoxControls;
+
+namespace Brarevio.Highlight.Extensions.ToolbarButtons
+{
+	/// <summary>
+	/// A toolbar button that can be used with FreeTextBox to insert an Brarevio.Highlight
+	/// code block.
+	/// </summary>
+	[CLSCompliant(false)]
+	public class InsertCodeBlock : ToolbarButton
+	{
+		/// <summary>
+		/// Creates a new ToolbarButtons.InsertCodeBlock object.
+		/// </summary>
+		public InsertCodeBlock()
+		{
+		}
+	}
+}
