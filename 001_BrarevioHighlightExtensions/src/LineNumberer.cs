@@ -77,9 +77,8 @@ namespace Brarevio.Highlight.Extensions
 		{
 			StringBuilder output = new StringBuilder();
 
-			// The input is always split on '\n', whatever newLineChar is. newLineChar is only used
-			// as the separator in the output.
-			string[] lines = input.Split('\n');
+			// The input is split on newLineChar, which is also the separator in the output.
+			string[] lines = input.Split(new string[] { newLineChar }, StringSplitOptions.None);
 
 			// loop through the input and number all lines from 1-X
 			for( int i = 0; i < lines.Length; i++ )

@@ -15,6 +15,11 @@ namespace Brarevio.Highlight.Extensions.ToolbarButtons
 		/// </summary>
 		public InsertCodeBlock()
 		{
+			Title = "Insert Code Block";
+			ButtonImage = "insertcodeblock";
+
+			// a click inserts an empty code block at the editor's cursor
+			ScriptBlock = "this.ftb.InsertHtml('[code language=\"C#\"]\\n\\n[/code]');";
 		}
 	}
 }
