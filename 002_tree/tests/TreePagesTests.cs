@@ -103,12 +103,11 @@ public class TreePagesTests : IClassFixture<TreeSite>
 		return Regex.Replace( new Page().Get( "show.aspx" ), "<img[^>]*> ", "" );
 	}
 
-	private static string Add( string name )
+	private static void Add( string name )
 	{
 		Page page = new Page();
 		page.Get( "operation.aspx" );
 		Assert.Contains( Refresh, page.Click( "addT", name ) );
-		return name;
 	}
 
 	[Fact]
@@ -116,15 +115,15 @@ public class TreePagesTests : IClassFixture<TreeSite>
 	{
 		Add( "家电" );
 
-		Assert.Matches( "<a href=\"operation.aspx\\?oneid=\\d+\">家电</a>", Tree() );
-		Assert.Contains( "<base target=\"main\">", Tree() );
+		string tree = Tree();
+		Assert.Matches( "<a href=\"operation.aspx\\?oneid=\\d+\">家电</a>", tree );
+		Assert.Contains( "<base target=\"main\">", tree );
 	}
 
 	[Fact]
 	public void SelectingShowsTheName()
 	{
 		Add( "图书" );
-
 		Page page = new Page();
 
 		Assert.Contains( ">图书</span>", page.Get( "operation.aspx?oneid=" + page.Id( "图书" ) ) );
@@ -146,8 +145,9 @@ public class TreePagesTests : IClassFixture<TreeSite>
 		Add( "食品" );
 
 		Assert.Contains( Refresh, new Page().Select( "食品" ).Click( "updata", "饮料" ) );
-		Assert.Contains( ">饮料</a>", Tree() );
-		Assert.DoesNotContain( ">食品</a>", Tree() );
+		string tree = Tree();
+		Assert.Contains( ">饮料</a>", tree );
+		Assert.DoesNotContain( ">食品</a>", tree );
 	}
 
 	[Fact]
