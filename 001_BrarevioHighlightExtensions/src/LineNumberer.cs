@@ -41,10 +41,11 @@ namespace Brarevio.Highlight.Extensions
 			{
 				// The resource name must match the assembly's default namespace and folder path.
 				// If it does not, the stream is null and the reader constructor throws.
-				StreamReader r =
-					new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("Brarevio.Highlight.Extensions.Resources.OutputFormat.txt"));
-
-				outputPattern = r.ReadToEnd();
+				using( StreamReader r =
+					new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("Brarevio.Highlight.Extensions.Resources.OutputFormat.txt")) )
+				{
+					outputPattern = r.ReadToEnd();
+				}
 			}
 			else
 			{

@@ -89,7 +89,7 @@ namespace tree
 			{
 				inputString = inputString.Trim();
 
-				inputString = inputString.Replace("'", "&quot;");
+				inputString = inputString.Replace("'", "&#39;");
 				inputString = inputString.Replace("<", "&lt;");
 				inputString = inputString.Replace(">", "&gt;");
 				inputString = inputString.Replace(" ", "&nbsp;");
