@@ -30,7 +30,7 @@ namespace tree
 				if(Request.QueryString["oneid"] !=null)
 				{	
 					//如果是第一次进来,求出传过来的参数oneid，存放在Session对象里面
-					Session["strID"] = Request.QueryString["oneid"].ToString();
+					Session["strID"] = Request.QueryString["oneid"];
 
 					if(Session["strID"]==null)
 						Session["strID"]="0";
@@ -94,7 +94,7 @@ namespace tree
 				inputString = inputString.Replace(">", "&gt;");
 				inputString = inputString.Replace(" ", "&nbsp;");
 
-				return inputString.ToString();
+				return inputString;
 			}
 			else return "";
 		}
